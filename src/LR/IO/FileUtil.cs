@@ -9,7 +9,7 @@ namespace LR.IO {
 		public static string RelativeName(string name) {
 			if (name.Length > 0) {
 				string relative = Path.GetRelativePath( Environment.CurrentDirectory, Path.GetFullPath( name ) );
-				if (relative != ".." && !relative.StartsWith( ".." + Path.DirectorySeparatorChar ) && !Path.IsPathRooted( relative )) {
+				if (!relative.StartsWith( ".." + Path.DirectorySeparatorChar ) && !Path.IsPathRooted( relative )) {
 					return relative;
 				}
 			}
